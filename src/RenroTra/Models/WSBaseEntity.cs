@@ -1,0 +1,11 @@
+using System.Web;
+
+namespace RenroTra.Models
+{
+    public class WSBaseEntity
+    {
+        public string CPI { get; set; }
+
+        public bool Status { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Web.Http;
+
+namespace RenroTra
+{
+    public static class WebApiConfig
+    {
+        public static void Register(HttpConfiguration config)
+        {
+            config.MapHttpAttributeRoutes();
+        }
+    }
+    
+}
