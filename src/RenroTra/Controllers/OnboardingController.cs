@@ -1,7 +1,4 @@
-using DMS.BusinessLayer;
 using System;
-using PMSCommon;
-using DMS.BusinessEntities;
 using PMSBL;
 using System.Net.Http;
 using System.Net.Http.Headers;

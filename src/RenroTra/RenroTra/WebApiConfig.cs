@@ -7,6 +7,7 @@ namespace RenroTra
         public static void Register(HttpConfiguration config)
         {
             config.MapHttpAttributeRoutes();
+            config.Filters.Add(new Filters.BasicAuth());
         }
     }
     
