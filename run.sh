@@ -22,7 +22,7 @@ runuser -u postgres -- psql -q -v ON_ERROR_STOP=1 <<'SQL'
 SELECT 'CREATE ROLE renrotra LOGIN PASSWORD ''renrotra''' WHERE NOT EXISTS (SELECT FROM pg_roles WHERE rolname = 'renrotra') \gexec
 SELECT 'CREATE DATABASE alranex_stage OWNER renrotra' WHERE NOT EXISTS (SELECT FROM pg_database WHERE datname = 'alranex_stage') \gexec
 SQL
-PGPASSWORD=renrotra psql -q -h 127.0.0.1 -U renrotra -d alranex_stage -v ON_ERROR_STOP=1 -f src/RenroTra/App_Data/Alranex_stage.sql -f stubs/PMS.sql
+PGPASSWORD=renrotra PGOPTIONS=--client-min-messages=warning psql -q -h 127.0.0.1 -U renrotra -d alranex_stage -v ON_ERROR_STOP=1 -f src/RenroTra/App_Data/Alranex_stage.sql -f stubs/PMS.sql
 
 case "${1:-test}" in
 test)
