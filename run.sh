@@ -17,7 +17,7 @@ need() {
 
 need mono:mono-complete pg_ctlcluster:postgresql
 version=$(ls /usr/lib/postgresql | sort -V | tail -n 1)
-pg_ctlcluster "$version" main status >/dev/null || pg_ctlcluster "$version" main start
+pg_isready -q || pg_ctlcluster "$version" main start
 runuser -u postgres -- psql -q -v ON_ERROR_STOP=1 <<'SQL'
 SELECT 'CREATE ROLE renrotra LOGIN PASSWORD ''renrotra''' WHERE NOT EXISTS (SELECT FROM pg_roles WHERE rolname = 'renrotra') \gexec
 SELECT 'CREATE DATABASE alranex_stage OWNER renrotra' WHERE NOT EXISTS (SELECT FROM pg_database WHERE datname = 'alranex_stage') \gexec
