@@ -42,6 +42,21 @@ namespace RenroTra.Tests
         }
 
         [Fact]
+        public void ExternalPanelistSave_keeps_each_row_when_a_name_is_missing_or_a_specialty_has_an_apostrophe()
+        {
+            string tag = Api.Tag();
+            int specialty = (int)Api.Scalar("INSERT INTO \"Specialty\" (\"AnswerChoiceText\") VALUES (@p0) RETURNING \"ID\"", "Children's " + tag);
+            int subSpecialty = (int)Api.Scalar("INSERT INTO \"SubSpecialty\" (\"QuestionId\", \"AnswerChoiceText\") VALUES (7, @p0) RETURNING \"ID\"", "Women's " + tag);
+            var response = Api.Post("ExternalPanelistSave", "{\"canada\":[],\"uk\":[{\"Name\":\"Ann Lee\",\"Specialty\":\"Children's " + tag + "\",\"SubSpecialty\":\"Women's " + tag
+                + "\",\"MobileNo\":\"a" + tag + "\"}],\"usa\":[{\"MobileNo\":\"b" + tag + "\"},{\"Name\":\"Bo Kim\",\"MobileNo\":\"c" + tag + "\"}]}");
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Func<string, object> row = mobile => Api.Scalar("SELECT concat_ws('|', \"FirstName\", \"LastName\", \"Speciality\", \"SubSpecAnsID\", \"MarketId\") FROM \"Panelist\" WHERE \"MobileNo\" = @p0", mobile + tag);
+            Assert.Equal("Ann|Lee|" + specialty + "|" + subSpecialty + "|35", row("a"));
+            Assert.Equal("||0|0|52", row("b"));
+            Assert.Equal("Bo|Kim|0|0|52", row("c"));
+        }
+
+        [Fact]
         public void ComparePanelist_returns_the_matched_and_unmatched_rows_and_writes_the_file()
         {
             int specialty, subSpecialty;

@@ -39,11 +39,24 @@ namespace RenroTra.Tests
         }
 
         [Fact]
-        public void Project_with_no_completes_needed_is_not_created()
+        public void Project_with_no_completes_needed_or_no_panelists_is_not_created()
         {
             var response = Api.Post("project", ProjectJson("P" + Api.Tag(), 1, 0));
             Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
             Assert.Contains("Project not created", response.Content.ReadAsStringAsync().Result);
+            string name = "P" + Api.Tag();
+            response = Api.Post("project", ProjectJson(name, 1, 100).Replace("[{\"PanelistId\":7,\"UniqueId\":\"u-7\"}]", "[]"));
+            Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+            Assert.Contains("Project not created", response.Content.ReadAsStringAsync().Result);
+            Assert.Equal(0L, Api.Scalar("SELECT count(*) FROM \"Project\" WHERE \"ProjectName\" = @p0", name));
+        }
+
+        [Fact]
+        public void Project_of_a_client_id_above_32767_is_created()
+        {
+            string name = "P" + Api.Tag();
+            Assert.Equal(HttpStatusCode.OK, Api.Post("project", ProjectJson(name, 1, 100).Replace("\"clientId\":\"3\"", "\"clientId\":\"40000\"")).StatusCode);
+            Assert.Equal(40000, Api.Scalar("SELECT \"ClientId\" FROM \"Project\" WHERE \"ProjectName\" = @p0", name));
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace RenroTra.Controllers
                     short? IncedentRate = Convert.ToInt16(info.project.IncedentRates);
                     short ActualSurveyLength = Convert.ToInt16(info.project.ActualSurveyLength);
                     decimal? ClientCPI = Convert.ToDecimal(info.project.TotalProjectCost / info.project.TotalCompletesNeeded);
-                    int? userid = Convert.ToInt16(info.clientId);
+                    int? userid = Convert.ToInt32(info.clientId);
 
                     if (info.panel.Count > 0)
                     {
@@ -101,6 +101,10 @@ namespace RenroTra.Controllers
                         }
 
 
+                    }
+                    else
+                    {
+                        return Request.CreateErrorResponse(HttpStatusCode.BadRequest, "Project not created");
                     }
                 }
             }
@@ -687,7 +691,7 @@ namespace RenroTra.Controllers
             try
             {
                
-                result = Name.Split(' ');
+                result = (Name ?? string.Empty).Split(' ');
             }
             catch (Exception ex)
             {
@@ -709,8 +713,7 @@ namespace RenroTra.Controllers
             }
             catch (Exception ex)
             {
-
-
+                throw;
             }
         }
         private int SetSpecialtyIDtoTable(string Specialty, DataTable dtSpecialty)
@@ -718,7 +721,7 @@ namespace RenroTra.Controllers
             int result = 0;
             try
             {
-                string whereClause = string.Format("AnswerChoiceText = '{0}'", Specialty);
+                string whereClause = string.Format("AnswerChoiceText = '{0}'", Specialty?.Replace("'", "''"));
                 DataRow[] filteredRows = dtSpecialty.Select(whereClause);
                 result = filteredRows[0]["ID"].ToIntSafe();
             }
@@ -736,7 +739,7 @@ namespace RenroTra.Controllers
 
             try
             {
-                string whereClause = string.Format("AnswerChoiceText = '{0}'", SubSpecialty);
+                string whereClause = string.Format("AnswerChoiceText = '{0}'", SubSpecialty?.Replace("'", "''"));
                 result = dtSubSpecialty.Select(whereClause);
 
             }
