@@ -39,11 +39,11 @@ namespace RenroTra.Controllers
                     short? IncedentRate = Convert.ToInt16(info.project.IncedentRates);
                     short ActualSurveyLength = Convert.ToInt16(info.project.ActualSurveyLength);
                     decimal? ClientCPI = Convert.ToDecimal(info.project.TotalProjectCost / info.project.TotalCompletesNeeded);
-                    int? userid = Convert.ToInt32(info.clientId);
+                    int? clientId = Convert.ToInt32(info.clientId);
 
                     if (info.panel.Count > 0)
                     {
-                        int? projectId = Convert.ToInt16(dbcontext.API_HSCreateProject(info.project.ProjectName, info.project.MarketId, SurveyLength, info.project.TotalCompletesNeeded, info.project.SurveyTopic,ActualSurveyLength,info.project.ProjectGroupID, info.project.StartDate, info.project.EndDate, (short)IncedentRate, info.project.SurveyUrl, userid, info.userId,false).FirstOrDefault());
+                        int? projectId = Convert.ToInt16(dbcontext.API_HSCreateProject(info.project.ProjectName, info.project.MarketId, SurveyLength, info.project.TotalCompletesNeeded, info.project.SurveyTopic,ActualSurveyLength,info.project.ProjectGroupID, info.project.StartDate, info.project.EndDate, IncedentRate, info.project.SurveyUrl, clientId, info.userId,false).FirstOrDefault());
                         int? sampleId = dbcontext.API_ProjectSampleSave(info.projectsample.SampleName, projectId, info.projectsample.SampleSize, info.projectsample.NumberNeeded, info.projectsample.PanelId).FirstOrDefault();
                         
                             foreach (var f in info.qualification)
@@ -53,8 +53,7 @@ namespace RenroTra.Controllers
                         
                             foreach (var l in info.quota)
                             {
-                                decimal avg = Convert.ToDecimal(l.Quotapercent);
-                                dbcontext.API_QuotaSave(l.Type, avg, l.Completes, l.FieldName, sampleId, l.LogicalOperator, l.ValueList);
+                                dbcontext.API_QuotaSave(l.Type, Convert.ToDecimal(l.Quotapercent), l.Completes, l.FieldName, sampleId, l.LogicalOperator, l.ValueList);
                             }
                         
 
@@ -268,7 +267,6 @@ namespace RenroTra.Controllers
             {
                 List<ComparePanelist> clientlist = jobject.GetValue("ComparePanelist", StringComparison.OrdinalIgnoreCase).ToObject<List<ComparePanelist>>();
                 List<string> checklist = jobject.GetValue("MatchColumn", StringComparison.OrdinalIgnoreCase).ToObject<List<string>>();
-                StringWriter sr = new StringWriter();
                 DataTable dtClientPanelist = ToDataTable(clientlist);
                 DataTable dtPanelistlist = new DataTable();
                 dtPanelistlist.Columns.Add("MatchText", typeof(string));
@@ -300,7 +298,7 @@ namespace RenroTra.Controllers
                             .ForEach(r => r.Delete());
                         dtClientPanelist.AcceptChanges();
                     }
-                    dtClientPanelist = getmatchpanelist.AsEnumerable().Union(dtClientPanelist.AsEnumerable(), DataRowComparer.Default).AsEnumerable().CopyToDataTable();
+                    dtClientPanelist = getmatchpanelist.AsEnumerable().Union(dtClientPanelist.AsEnumerable(), DataRowComparer.Default).CopyToDataTable();
                 }
                 jarray = JArray.Parse(JsonConvert.SerializeObject(dtClientPanelist));
                 DataGrid dgDataGrid = new DataGrid();
@@ -309,7 +307,6 @@ namespace RenroTra.Controllers
                 {
                     AddColorToMultiplePanelistID(dtClientPanelist);
                     DataView matches = new DataView(dtClientPanelist);
-                    HtmlTextWriter htw = new HtmlTextWriter(sr);
                     dgDataGrid.HeaderStyle.Font.Bold = true;
                     dgDataGrid.DataSource = matches;
                     dgDataGrid.DataBind();
@@ -404,8 +401,8 @@ namespace RenroTra.Controllers
                 {
                     Externaldata(lstPanelistUK, 35);
                 }
-                PanelistManager profileManager = new PanelistManager();
-                bool isSave = profileManager.SaveExternalPanelist(dtPanelistDetails);
+                PanelistManager panelistManager = new PanelistManager();
+                bool isSave = panelistManager.SaveExternalPanelist(dtPanelistDetails);
 
                 if (isSave)
                 {
